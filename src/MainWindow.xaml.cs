@@ -101,7 +101,7 @@ namespace IslamicPrayerTimes
         IslamicGeorgianConverter.HijritoGeogrian hg;
         bool isWindowSa2Open = false;
         Help hp;
-        juristicMethod jm;
+        ChangeMethods jm;
         WinOperatingSystem os = new WinOperatingSystem();
         System.Windows.Forms.ToolTip tt = new System.Windows.Forms.ToolTip();
         /// <summary>
@@ -275,13 +275,13 @@ namespace IslamicPrayerTimes
         }
 
         /// <summary>
-        /// Geocodes free text with the Google geocoding XML API. Returns the first lat/lng pair in
+        /// Geocodes free text with the geocoding XML service at the GeocodeUrl setting. Returns the first lat/lng pair in
         /// the response, or null when the response has none. Network errors are not caught here.
         /// </summary>
         public static GeocoderLocation Locate2(string query)
         {
             var uriFormat =
-                "http://maps.googleapis.com/maps/api/geocode/xml?sensor=false&address={0}";
+                System.Configuration.ConfigurationManager.AppSettings["GeocodeUrl"];
             var uri = String.Format(uriFormat, HttpUtility.UrlEncode(query));
             var request = WebRequest.Create(uri);
             using (var response = request.GetResponse())
@@ -448,7 +448,7 @@ namespace IslamicPrayerTimes
             {
                 this.mediaElement1.MediaEnded += (d, s) =>
                 {
-                    string source = "C:\\IxdaTo\\Islamic Prayer Times\\MyConfigurations\\sound\\dua\\dua.wma";
+                    string source = Connection.GetRootDirectory() + "\\MyConfigurations\\sound\\dua\\dua.wma";
                     this.mediaDua.Source = new Uri(source);
                     this.mediaDua.Play();
                     mediaElement1.Stop();
@@ -696,7 +696,7 @@ namespace IslamicPrayerTimes
 
                 foreach (Window item in System.Windows.Application.Current.Windows)
                 {
-                    if (item is juristicMethod)
+                    if (item is ChangeMethods)
                     {
                         isWindowOpen = true;
                         item.Activate();
@@ -705,8 +705,8 @@ namespace IslamicPrayerTimes
                 }
                 if (isWindowOpen == false)
                 {
-                    juristicMethod jm = new juristicMethod();
-                    jm.OnSave += new juristicMethod.SaveDelegate(jm_OnSave);
+                    ChangeMethods jm = new ChangeMethods();
+                    jm.OnSave += new ChangeMethods.SaveDelegate(jm_OnSave);
                     jm.ShowDialog();
                     jm.Focus();
                 }
@@ -1005,36 +1005,36 @@ namespace IslamicPrayerTimes
                 MyConfig = new ReadWriteXML().GetAll();
                 if (MyConfig[0].AzzanAccent == "Makkah")
                 {
-                    fileName = "C:\\IxdaTo\\Islamic Prayer Times\\MyConfigurations\\sound\\otherprayers\\Makkah.wma";
+                    fileName = Connection.GetRootDirectory() + "\\MyConfigurations\\sound\\otherprayers\\Makkah.wma";
                 }
 
                 if (MyConfig[0].AzzanAccent == "Madina")
                 {
-                    fileName = "C:\\IxdaTo\\Islamic Prayer Times\\MyConfigurations\\sound\\otherprayers\\Madina.wma";
+                    fileName = Connection.GetRootDirectory() + "\\MyConfigurations\\sound\\otherprayers\\Madina.wma";
                 }
 
                 if (MyConfig[0].AzzanAccent == "Iran")
                 {
-                    fileName = "C:\\IxdaTo\\Islamic Prayer Times\\MyConfigurations\\sound\\otherprayers\\Iran.wma";
+                    fileName = Connection.GetRootDirectory() + "\\MyConfigurations\\sound\\otherprayers\\Iran.wma";
                 }
 
                 if (MyConfig[0].AzzanAccent == "Egypt")
                 {
-                    fileName = "C:\\IxdaTo\\Islamic Prayer Times\\MyConfigurations\\sound\\otherprayers\\Egypt.wma";
+                    fileName = Connection.GetRootDirectory() + "\\MyConfigurations\\sound\\otherprayers\\Egypt.wma";
                 }
 
                 if (MyConfig[0].AzzanAccent == "Philistine")
                 {
-                    fileName = "C:\\IxdaTo\\Islamic Prayer Times\\MyConfigurations\\sound\\otherprayers\\Alaqsa.wma";
+                    fileName = Connection.GetRootDirectory() + "\\MyConfigurations\\sound\\otherprayers\\Alaqsa.wma";
                 }
 
                 if (MyConfig[0].AzzanAccent == "Pakistan")
                 {
-                    fileName = "C:\\IxdaTo\\Islamic Prayer Times\\MyConfigurations\\sound\\otherprayers\\Pakistan.wma";
+                    fileName = Connection.GetRootDirectory() + "\\MyConfigurations\\sound\\otherprayers\\Pakistan.wma";
                 }
                 if (namaz.ToLower() == "fajar")
                 {
-                    fileName = "C:\\IxdaTo\\Islamic Prayer Times\\MyConfigurations\\sound\\fajr\\RashidMishary_Fajr.wma";
+                    fileName = Connection.GetRootDirectory() + "\\MyConfigurations\\sound\\fajr\\RashidMishary_Fajr.wma";
                 }
                 mediaElement1.Source = new Uri(fileName);
                 mediaElement1.Play();
@@ -1771,7 +1771,7 @@ namespace IslamicPrayerTimes
                    {
                     this.mediaElement1.MediaEnded += (d, s) =>
                     {
-                        string source = "C:\\IxdaTo\\Islamic Prayer Times\\MyConfigurations\\sound\\dua\\dua.wma";
+                        string source = Connection.GetRootDirectory() + "\\MyConfigurations\\sound\\dua\\dua.wma";
                         this.mediaDua.Source = new Uri(source);
                         this.mediaDua.Play();
                         mediaElement1.Stop();
@@ -1783,7 +1783,7 @@ namespace IslamicPrayerTimes
                    {
                        this.mediaElement1.MediaEnded += (d, s) =>
                     {
-                        string source = "C:\\IxdaTo\\Islamic Prayer Times\\MyConfigurations\\sound\\otherprayers\\No_Athan.wma";
+                        string source = Connection.GetRootDirectory() + "\\MyConfigurations\\sound\\otherprayers\\No_Athan.wma";
                         this.mediaDua.Source = new Uri(source);
                         this.mediaDua.Play();
                         mediaElement1.Stop();
@@ -2021,8 +2021,8 @@ namespace IslamicPrayerTimes
             }
             catch (Exception ex)
             {
-                jm = new juristicMethod();
-                jm.OnSave += new juristicMethod.SaveDelegate(jm_OnSave);
+                jm = new ChangeMethods();
+                jm.OnSave += new ChangeMethods.SaveDelegate(jm_OnSave);
                 jm.ShowDialog();
                 jm.Focus();
             }
