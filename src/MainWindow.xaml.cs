@@ -275,8 +275,9 @@ namespace IslamicPrayerTimes
         }
 
         /// <summary>
-        /// Geocodes free text with the geocoding XML service at the GeocodeUrl setting. Returns the first lat/lng pair in
-        /// the response, or null when the response has none. Network errors are not caught here.
+        /// Geocodes free text with the geocoding XML service at the GeocodeUrl setting. Returns the
+        /// first lat/lng pair in the response, or null when the response has none. Network errors
+        /// are not caught here.
         /// </summary>
         public static GeocoderLocation Locate2(string query)
         {

@@ -20,8 +20,8 @@ namespace IslamicPrayerTimes.ProjectClass
             public uint dwTimeout;
         }
 
-        // FLASHW_ALL: flash both the caption and the taskbar button.
-        private const uint FLASHW_ALL = 3;
+        // FLASHW_TRAY: flash the taskbar button.
+        private const uint FLASHW_TRAY = 2;
 
         [DllImport("user32.dll")]
         [return: MarshalAs(UnmanagedType.Bool)]
@@ -35,7 +35,7 @@ namespace IslamicPrayerTimes.ProjectClass
             FLASHWINFO info = new FLASHWINFO();
             info.cbSize = (uint)Marshal.SizeOf(typeof(FLASHWINFO));
             info.hwnd = new WindowInteropHelper(window).Handle;
-            info.dwFlags = FLASHW_ALL;
+            info.dwFlags = FLASHW_TRAY;
             info.uCount = count;
             info.dwTimeout = 0;
             return FlashWindowEx(ref info);
