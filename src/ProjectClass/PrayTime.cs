@@ -5,7 +5,8 @@ namespace IslamicPrayerTimes.ProjectClass
     /// <summary>
     /// Works out a day's prayer times from the sun's position: its declination and the equation
     /// of time for the day, the hour angle at which it stands a given depth below the horizon, and
-    /// the length of the Asr shadow. Times come back as "HH:mm" on the 24-hour clock, in the order
+    /// the length of the Asr shadow, with Fajr and Isha kept to a part of the night by the angle
+    /// rule at high latitudes. Times come back as "HH:mm" on the 24-hour clock, in the order
     /// 0 Fajar, 1 Sunrise, 2 Dhuhur, 3 Asr, 4 Sunset, 5 Maghrib, 6 Isha.
     /// </summary>
     public class PrayTime
@@ -70,6 +71,11 @@ namespace IslamicPrayerTimes.ProjectClass
             {
                 times = ComputeTimes(jDate, latitude, times);
             }
+            // High latitudes: Fajr and Isha stay within their depth / 60 part of the night, from
+            // sunset to the next sunrise, where the sun doesn't reach the depth or reaches it later.
+            double night = times[1] + 24 - times[4];
+            times[0] = Math.Max(times[0], times[1] - night * methodParams[calcMethod, 0] / 60);
+            times[6] = Math.Min(times[6], times[4] + night * methodParams[calcMethod, 1] / 60);
             if (methodParams[calcMethod, 3] > 0)
             {
                 times[6] = times[5] + methodParams[calcMethod, 3] / 60;
@@ -109,8 +115,8 @@ namespace IslamicPrayerTimes.ProjectClass
 
         /// <summary>
         /// When the sun stands depth degrees below the horizon, before or after noon. Where the
-        /// sun never sinks that far, the hour angle stops at its lowest point (midnight); where it
-        /// never rises that high, at noon.
+        /// sun never sinks that far, the hour angle stops at midnight, and getDatePrayerTimes then
+        /// moves Fajr and Isha to their part of the night; where it never rises that high, at noon.
         /// </summary>
         private double SunDepthTime(double jDate, double latitude, double depth, double time, bool beforeNoon)
         {

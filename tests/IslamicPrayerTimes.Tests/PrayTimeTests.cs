@@ -56,12 +56,11 @@ namespace IslamicPrayerTimes.Tests
         }
 
         [Fact]
-        public void TimesStayReadableWhereTheSunNeverSinksThatFar()
+        public void FajrAndIshaKeepToTheirPartOfTheNightNearMidsummerInLondon()
         {
-            foreach (string time in Times(3, 0, 2026, 6, 21, 51.5074, -0.1278, 0))
-            {
-                Assert.Equal(DateTime.Today, Convert.ToDateTime(time).Date);
-            }
+            string[] times = Times(3, 0, 2026, 6, 21, 51.5074, -0.1278, 0);
+            AssertNear(new[] { "01:31", "22:27" }, new[] { times[0], times[6] });
+            Assert.NotEqual(times[0], times[6]);
         }
     }
 }
