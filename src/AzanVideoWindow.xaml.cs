@@ -115,9 +115,10 @@ namespace IslamicPrayerTimes
 
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // Stops playback whatever the close path: Escape, the menu, the image, or the end of
-            // the clip.
+            // Stops playback and the label timer whatever the close path: Escape, the menu, the
+            // image, or the end of the clip.
             mediaElement1.Stop();
+            timer.Stop();
         }
 
         private void GetHadeesOfTheDay()

@@ -308,9 +308,9 @@ namespace IslamicPrayerTimes
 
         private void Window_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            // DragMove throws unless the left mouse button is down, and no handler here catches
-            // it.
-            this.DragMove();
+            // DragMove throws unless the left mouse button is down, so other buttons do nothing.
+            if (e.LeftButton == MouseButtonState.Pressed)
+                this.DragMove();
 
         }
 

@@ -230,8 +230,8 @@ namespace IslamicPrayerTimes
            // Reading the saved record again keeps its other fields; only the two method numbers
            // below are replaced before it is written back.
            List<MyConfigClass> myList = new ReadWriteXML().GetAll();             
-             // The boxes are not a true radio group, so if several are checked, the first one in
-             // this order decides.
+             // The boxes are not a true radio group, but each Checked handler clears the others,
+             // so only one is checked here.
              if (rdbtnIthnaAshari.IsChecked == true)
             {
                 myList[0].CalculationMethod = 0;
@@ -271,8 +271,7 @@ namespace IslamicPrayerTimes
             }
 
 
-             // Standard and Hanafi do not clear each other, so having both checked saves 0, and
-             // having neither checked saves 0 as well.
+             // Standard and Hanafi clear each other when checked; having neither checked saves 0.
              if (rdbtnStandard.IsChecked == true)
              {
                  myList[0].JuristicMethod = 0;
@@ -330,13 +329,13 @@ namespace IslamicPrayerTimes
         private void Window_MouseDown(object sender, MouseButtonEventArgs e)
         {
             // With no title bar, this lets the window be moved by dragging; DragMove throws
-            // InvalidOperationException unless the left button is down.
-            this.DragMove();
+            // InvalidOperationException unless the left button is down, so other buttons do nothing.
+            if (e.LeftButton == MouseButtonState.Pressed)
+                this.DragMove();
         }
 
         /// <summary>
-        /// These Checked handlers make the method boxes act as one choice by clearing the others;
-        /// Custom has no handler and is never cleared.
+        /// These Checked handlers make the method boxes act as one choice by clearing the others.
         /// </summary>
         private void rdbtnIthnaAshari_Checked(object sender, RoutedEventArgs e)
         {
@@ -347,6 +346,7 @@ namespace IslamicPrayerTimes
             rdbtnMWL.IsChecked = false;
             rdbtnTehran.IsChecked = false;
             rdbtnEgypt.IsChecked = false;
+            rdbtnCustom.IsChecked = false;
         }
 
         /// <summary>
@@ -361,6 +361,7 @@ namespace IslamicPrayerTimes
             rdbtnUmmAlQuraMakkah.IsChecked = false;
             rdbtnMWL.IsChecked = false;
             rdbtnTehran.IsChecked = false;
+            rdbtnCustom.IsChecked = false;
         }
 
         private void rdbtnISNA_Checked(object sender, RoutedEventArgs e)
@@ -371,6 +372,7 @@ namespace IslamicPrayerTimes
             rdbtnUmmAlQuraMakkah.IsChecked = false;
             rdbtnMWL.IsChecked = false;
             rdbtnTehran.IsChecked = false;
+            rdbtnCustom.IsChecked = false;
         }
 
         private void rdbtnMWL_Checked(object sender, RoutedEventArgs e)
@@ -381,6 +383,7 @@ namespace IslamicPrayerTimes
             rdbtnUmmAlQuraMakkah.IsChecked = false;
             rdbtnIthnaAshari.IsChecked = false;
             rdbtnTehran.IsChecked = false;
+            rdbtnCustom.IsChecked = false;
         }
 
         private void rdbtnUmmAlQuraMakkah_Checked(object sender, RoutedEventArgs e)
@@ -391,6 +394,7 @@ namespace IslamicPrayerTimes
             rdbtnIthnaAshari.IsChecked = false;
             rdbtnMWL.IsChecked = false;
             rdbtnTehran.IsChecked = false;
+            rdbtnCustom.IsChecked = false;
 
         }
 
@@ -402,6 +406,7 @@ namespace IslamicPrayerTimes
             rdbtnMWL.IsChecked = false;
             rdbtnTehran.IsChecked = false;
             rdbtnIthnaAshari.IsChecked = false;
+            rdbtnCustom.IsChecked = false;
         }
 
         private void rdbtnTehran_Checked(object sender, RoutedEventArgs e)
@@ -412,8 +417,31 @@ namespace IslamicPrayerTimes
             rdbtnUmmAlQuraMakkah.IsChecked = false;
             rdbtnMWL.IsChecked = false;
             rdbtnIthnaAshari.IsChecked = false;
+            rdbtnCustom.IsChecked = false;
         }
 
+        private void rdbtnCustom_Checked(object sender, RoutedEventArgs e)
+        {
+            rdbtnKarachi.IsChecked = false;
+            rdbtnEgypt.IsChecked = false;
+            rdbtnISNA.IsChecked = false;
+            rdbtnUmmAlQuraMakkah.IsChecked = false;
+            rdbtnMWL.IsChecked = false;
+            rdbtnIthnaAshari.IsChecked = false;
+            rdbtnTehran.IsChecked = false;
+        }
 
+        /// <summary>
+        /// Standard and Hanafi clear each other in the same way.
+        /// </summary>
+        private void rdbtnStandard_Checked(object sender, RoutedEventArgs e)
+        {
+            rdbtnHanafi.IsChecked = false;
+        }
+
+        private void rdbtnHanafi_Checked(object sender, RoutedEventArgs e)
+        {
+            rdbtnStandard.IsChecked = false;
+        }
     }
 }

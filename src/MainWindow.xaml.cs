@@ -109,6 +109,15 @@ namespace IslamicPrayerTimes
         /// mouseTimer_Elapsed resets it.
         /// </summary>
         int count = 0;
+        /// <summary>
+        /// The next prayer's time text and its whole minutes left at the last timer tick, so that
+        /// the alerts and the azan in displayLables run once in each minute.
+        /// </summary>
+        string alertedMinute = "";
+        /// <summary>
+        /// The handler that plays the dua (or silence) after the azan; a save replaces it.
+        /// </summary>
+        RoutedEventHandler duaHandler;
 
         public MainWindow()
         {
@@ -203,6 +212,7 @@ namespace IslamicPrayerTimes
             {
                 MyTimer.Elapsed += new ElapsedEventHandler(MyTimer_Elapsed);
                 MyTimer.Start();
+                IqamaTimer.Elapsed += new ElapsedEventHandler(IqamaTimer_Elapsed);
             }
             catch (Exception ee)
             {
@@ -338,6 +348,7 @@ namespace IslamicPrayerTimes
                 ni.ShowBalloonTip(1000);
                 ni.MouseUp += new System.Windows.Forms.MouseEventHandler(ni_MouseUp);
                 ni.MouseMove += new System.Windows.Forms.MouseEventHandler(ni_MouseMove);
+                mouseTimer.Elapsed += new ElapsedEventHandler(mouseTimer_Elapsed);
                 ni.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(ni_MouseDoubleClick);
 
                 // Initialize menuItemOpen 
@@ -447,7 +458,7 @@ namespace IslamicPrayerTimes
             // is cleared.
             if (MyConfig[0].enableDua == true)
             {
-                this.mediaElement1.MediaEnded += (d, s) =>
+                this.mediaElement1.MediaEnded += duaHandler = (d, s) =>
                 {
                     string source = Connection.GetRootDirectory() + "\\MyConfigurations\\sound\\dua\\dua.wma";
                     this.mediaDua.Source = new Uri(source);
@@ -526,7 +537,6 @@ namespace IslamicPrayerTimes
         private void ni_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             mouseTimer.Start();
-            mouseTimer.Elapsed += new ElapsedEventHandler(mouseTimer_Elapsed); 
             if (count == 0)
             {
                 ni.BalloonTipTitle = "IxdaTo - Islamic Prayer Times - V 1.0";
@@ -795,6 +805,7 @@ namespace IslamicPrayerTimes
                 BitmapImage bi3 = new BitmapImage();
                 bi3.BeginInit();
 
+                bi3.UriSource = new Uri(Connection.GetRootDirectory() + "\\MyConfigurations\\Images\\play.png");
                 bi3.EndInit();
                 imagePlay.Source = bi3;
                 mediaElement1.Stop();
@@ -812,6 +823,7 @@ namespace IslamicPrayerTimes
                 BitmapImage bi3 = new BitmapImage();
                 bi3.BeginInit();
 
+                bi3.UriSource = new Uri(Connection.GetRootDirectory() + "\\MyConfigurations\\Images\\play.png");
                 bi3.EndInit();
                 imagePlay.Source = bi3;
             }
@@ -879,8 +891,7 @@ namespace IslamicPrayerTimes
             double latitude = MyConfig[0].Latitude;
             double longitude = MyConfig[0].Longitude;
             double tmpTimeZone = MyConfig[0].TimeZone;
-            // Daylight saving is fixed at 0 here, while LoadDayTimes passes the stored setting.
-            int tmpDaylightSaving = 0;
+            int tmpDaylightSaving = MyConfig[0].DayLightSaving;
             int tmpCalcMethod = MyConfig[0].CalculationMethod;
             int tmpJmethod = MyConfig[0].JuristicMethod;
             string[] timings = GetPrayTime(tmpCalcMethod, tmpJmethod, latitude, longitude, tmpTimeZone, tmpDaylightSaving);
@@ -933,9 +944,13 @@ namespace IslamicPrayerTimes
                         lblUpNextNamaz.Content = kvp.Value.ToUpper();
                         DateTime nm = Convert.ToDateTime(kvp.Key);
                         TimeSpan ts = nm - DateTime.Now;
+                        // The 55-second timer can tick twice in one whole minute; only the first
+                        // tick shows the balloons and starts the azan.
+                        bool newMinute = alertedMinute != kvp.Key + " " + Math.Floor(ts.TotalMinutes);
+                        alertedMinute = kvp.Key + " " + Math.Floor(ts.TotalMinutes);
                         if (kvp.Value.ToUpper() == "DHUHUR")
                         {
-                            if (ts.TotalMinutes == 50)
+                            if (newMinute && 50 == Math.Floor(ts.TotalMinutes))
                             {
                                 ni.BalloonTipTitle = "Advertisement";
                                 ni.BalloonTipText = "Our Services Networking, communication, data recovery, security,\nCCTV and more. Just visit our website ...www.vendor.example";
@@ -945,7 +960,7 @@ namespace IslamicPrayerTimes
                         
                         if (MyConfig[0] != null)
                         {
-                            if (MyConfig[0].enablePopUpAlert == true)
+                            if (newMinute && MyConfig[0].enablePopUpAlert == true)
                             {
                                 // Floor turns the remaining time into whole minutes. For example,
                                 // 60.8 minutes left gives 60, so the alert fires inside that
@@ -987,12 +1002,11 @@ namespace IslamicPrayerTimes
                         
                         // Zero whole minutes left means the prayer is due. The window is brought
                         // up, the Iqama reminder is armed, and the azan plays.
-                        if (0 == Math.Floor(ts.TotalMinutes))
+                        if (newMinute && 0 == Math.Floor(ts.TotalMinutes))
                         {
 
                 if (MyConfig[0].enableIqama == true)
                 {
-                    IqamaTimer.Elapsed += new ElapsedEventHandler(IqamaTimer_Elapsed);
                     IqamaTimer.Start();
                 }
 
@@ -1051,14 +1065,13 @@ namespace IslamicPrayerTimes
                         lblTime5.Content = Convert.ToDateTime(kvp.Key).ToShortTimeString().ToUpper();
                         TimeSpan time2 = Convert.ToDateTime(kvp.Key) - DateTime.Now;
                         lblRemTime.Content = time2.Hours + " HOUR  & " + time2.Minutes + " MIN";
-                        // tst is the hour plus the minute, not minutes since midnight. For
-                        // example, at 14:30 it is 44.
-                        int tst = DateTime.Now.Hour + DateTime.Now.Minute;
+                        // tst is the minutes since midnight. For example, at 14:30 it is 870.
+                        int tst = DateTime.Now.Hour * 60 + DateTime.Now.Minute;
                         TimeSpan startTime = Convert.ToDateTime(kvp.Key) - DateTime.Now.AddMinutes(-tst);
                         List<MyConfigClass> UserConfigList;
 
                         UserConfigList = new ReadWriteXML().GetAll();
-                        // t2 is always tst minutes, so at 14:30 the bar value is 44.
+                        // t2 is always tst minutes, so at 14:30 the bar value is 870.
                         t2 = DateTime.Now - DateTime.Now.AddMinutes(-tst); 
                         progressBar1.Value = t2.TotalMinutes;
                         progressBar1.Minimum = 0;
@@ -1311,13 +1324,6 @@ namespace IslamicPrayerTimes
                 mediaElement1.Volume = (double)sliderVolume.Value / 10;
 
 
-                // The accent checks below are applied after this one, so a matching accent
-                // replaces the Fajr file.
-                if (namaz.ToLower() == "fajar")
-                {
-                    fileName = Connection.GetRootDirectory() + "\\MyConfigurations\\sound\\fajr\\RashidMishary_Fajr.wma";
-                }
-
                 MyConfig = new ReadWriteXML().GetAll();
                 if (MyConfig[0].AzzanAccent == "Makkah")
                 {
@@ -1349,6 +1355,12 @@ namespace IslamicPrayerTimes
                     fileName = Connection.GetRootDirectory() + "\\MyConfigurations\\sound\\otherprayers\\Pakistan.wma";
                 }
 
+                // The Fajr recording comes after the accent checks, so it overrides any accent
+                // before Fajar, as in displayLables.
+                if (namaz.ToLower() == "fajar")
+                {
+                    fileName = Connection.GetRootDirectory() + "\\MyConfigurations\\sound\\fajr\\RashidMishary_Fajr.wma";
+                }
 
 
 
@@ -1768,9 +1780,10 @@ namespace IslamicPrayerTimes
                 if (Cleared)
                     System.Windows.MessageBox.Show("Settings saved");
                 
+                 this.mediaElement1.MediaEnded -= duaHandler;
                  if (chkBoxDua.IsChecked == true)
                    {
-                    this.mediaElement1.MediaEnded += (d, s) =>
+                    this.mediaElement1.MediaEnded += duaHandler = (d, s) =>
                     {
                         string source = Connection.GetRootDirectory() + "\\MyConfigurations\\sound\\dua\\dua.wma";
                         this.mediaDua.Source = new Uri(source);
@@ -1782,7 +1795,7 @@ namespace IslamicPrayerTimes
                    }
                    else
                    {
-                       this.mediaElement1.MediaEnded += (d, s) =>
+                       this.mediaElement1.MediaEnded += duaHandler = (d, s) =>
                     {
                         string source = Connection.GetRootDirectory() + "\\MyConfigurations\\sound\\otherprayers\\No_Athan.wma";
                         this.mediaDua.Source = new Uri(source);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
@@ -235,7 +236,7 @@ namespace IslamicPrayerTimes.ProjectClass
                 // current date
                 string currentDate = DateTime.Now.ToString("yyyy/MM/dd");
                 // current time
-                string currentTime = DateTime.Now.ToString("hh:mm:ss"); 
+                string currentTime = DateTime.Now.ToString("HH:mm:ss"); 
 
                 // load document
                 XDocument doc = XDocument.Load(path);
@@ -335,24 +336,27 @@ namespace IslamicPrayerTimes.ProjectClass
                 XDocument configuration = XDocument.Load(path);
                 
                 // Element + "" yields the element's outer XML; stripping the tags leaves the inner
-                // text. A missing element gives "". An empty element serialises as "<City />" and
-                // is not stripped. Entities such as &amp; stay escaped. One empty or malformed
-                // numeric or boolean field throws, and the whole list comes back null.
+                // text. A missing element gives "". An empty element serialises as "<RandomScenes />"
+                // and is not stripped. The place names, which a user can type, are read as the
+                // element's text instead, so entities such as &amp; come back unescaped and a
+                // missing or empty element gives "". Numbers are read in the invariant form that
+                // Insert writes. One empty or malformed numeric or boolean field throws, and the
+                // whole list comes back null.
                 var configurations = ((from p in configuration.Descendants("Configuration")
                                        select new MyConfigClass
                                        {
-                                           City = (p.Element("City") + "").Replace("<City>", "").Replace("</City>", ""),
-                                           State = (p.Element("State") + "").Replace("<State>", "").Replace("</State>", ""),
-                                           Country = (p.Element("Country") + "").Replace("<Country>", "").Replace("</Country>", ""),
-                                           Latitude = Convert.ToDouble((p.Element("Latitude") + "").Replace("<Latitude>", "").Replace("</Latitude>", "")),
-                                           Longitude = Convert.ToDouble((p.Element("Longitude") + "").Replace("<Longitude>", "").Replace("</Longitude>", "")),
-                                           qiblaDeg = Convert.ToDouble((p.Element("qiblaDeg") + "").Replace("<qiblaDeg>", "").Replace("</qiblaDeg>", "")),
+                                           City = (string)p.Element("City") ?? "",
+                                           State = (string)p.Element("State") ?? "",
+                                           Country = (string)p.Element("Country") ?? "",
+                                           Latitude = Convert.ToDouble((p.Element("Latitude") + "").Replace("<Latitude>", "").Replace("</Latitude>", ""), CultureInfo.InvariantCulture),
+                                           Longitude = Convert.ToDouble((p.Element("Longitude") + "").Replace("<Longitude>", "").Replace("</Longitude>", ""), CultureInfo.InvariantCulture),
+                                           qiblaDeg = Convert.ToDouble((p.Element("qiblaDeg") + "").Replace("<qiblaDeg>", "").Replace("</qiblaDeg>", ""), CultureInfo.InvariantCulture),
                                            CalculationMethod = Convert.ToInt32((p.Element("CalcutalionMethod") + "").Replace("<CalcutalionMethod>", "").Replace("</CalcutalionMethod>", "")),
                                            JuristicMethod = Convert.ToInt32((p.Element("JuristicMethod") + "").Replace("<JuristicMethod>", "").Replace("</JuristicMethod>", "")),
-                                           TimeZone = Convert.ToDouble((p.Element("TimeZone") + "").Replace("<TimeZone>", "").Replace("</TimeZone>", "")),
+                                           TimeZone = Convert.ToDouble((p.Element("TimeZone") + "").Replace("<TimeZone>", "").Replace("</TimeZone>", ""), CultureInfo.InvariantCulture),
                                            DayLightSaving = Convert.ToInt32((p.Element("DaylightSaving") + "").Replace("<DaylightSaving>", "").Replace("</DaylightSaving>", "")),
                                            RandomScence = (p.Element("RandomScenes") + "").Replace("<RandomScenes>", "").Replace("</RandomScenes>", ""),
-                                           qiblaLoc = (p.Element("qiblaLoc") + "").Replace("<qiblaLoc>", "").Replace("</qiblaLoc>", ""),
+                                           qiblaLoc = (string)p.Element("qiblaLoc") ?? "",
                                            checkS = Convert.ToBoolean((p.Element("checkS") + "").Replace("<checkS>", "").Replace("</checkS>", "")),
                                            enableDua = Convert.ToBoolean((p.Element("enableDua") + "").Replace("<enableDua>", "").Replace("</enableDua>", "")),
                                            enablePopUpAlert = Convert.ToBoolean((p.Element("enablePopUp") + "").Replace("<enablePopUp>", "").Replace("</enablePopUp>", "")),

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using IslamicPrayerTimes.ProjectClass;
@@ -65,6 +66,19 @@ namespace IslamicPrayerTimes.Tests
                     Assert.Equal(property.GetValue(config), property.GetValue(saved));
                 }
                 Assert.Equal(DateTime.Now.ToString("yyyy/MM/dd"), saved.Date);
+
+                // Where the decimal separator is a comma, the stored numbers still read back.
+                CultureInfo culture = CultureInfo.CurrentCulture;
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                try
+                {
+                    saved = Assert.Single(new ReadWriteXML().GetAll());
+                    Assert.Equal(new[] { 24.8607, 67.0011, 267.651 }, new[] { saved.Latitude, saved.Longitude, saved.qiblaDeg });
+                }
+                finally
+                {
+                    CultureInfo.CurrentCulture = culture;
+                }
             });
         }
 
