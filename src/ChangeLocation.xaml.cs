@@ -108,11 +108,11 @@ namespace IslamicPrayerTimes
             string input = e.Key.ToString();
             if ((e.Key >= Key.A) && (e.Key <= Key.Z))
             {
-                City CurCity1 = CityList.Where(p => p.name.StartsWith(input)).FirstOrDefault();
-                if (CurCity1 != null)
+                City CurCity = CityList.Where(p => p.name.StartsWith(input)).FirstOrDefault();
+                if (CurCity != null)
                 {
 
-                    int pos = CityList.IndexOf(CurCity1);
+                    int pos = CityList.IndexOf(CurCity);
                     listBoxCities.SelectedIndex = pos;
                     listBoxCities.ItemsSource = CityList;
                     listBoxCities.DisplayMemberPath = "name";
@@ -230,7 +230,7 @@ namespace IslamicPrayerTimes
             try
             {
                 City curCity = (City)listBoxCities.SelectedItem;
-                double longatude = Convert.ToDouble(curCity.longitude);
+                double longitude = Convert.ToDouble(curCity.longitude);
                 double latitude = Convert.ToDouble(curCity.latitude);
 
                 PrayTime newPT = new PrayTime();
@@ -266,7 +266,7 @@ namespace IslamicPrayerTimes
                     amonth,
                     aday,
                     latitude,
-                    longatude,
+                    longitude,
                     timezone);
 
                 notification =

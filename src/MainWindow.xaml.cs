@@ -99,7 +99,7 @@ namespace IslamicPrayerTimes
         NotifyIcon ni = new NotifyIcon();
         public bool startUp = false;
         IslamicGeorgianConverter.HijritoGeogrian hg;
-        bool isWindowSa2Open = false;
+        bool isSelectAzaanOpen = false;
         Help hp;
         ChangeMethods jm;
         WinOperatingSystem os = new WinOperatingSystem();
@@ -1277,7 +1277,7 @@ namespace IslamicPrayerTimes
             try
             {
 
-                PrayTime preyTime = new PrayTime();
+                PrayTime prayTime = new PrayTime();
                 int year = 0;
                 int month = 0;
                 int day = 0;
@@ -1291,9 +1291,9 @@ namespace IslamicPrayerTimes
                 // Daylight saving is folded in as one extra hour of offset. For example, zone 5
                 // with DST 1 becomes 6.
                 timezone = timeZone + daylightSaving;
-                preyTime.setCalcMethod(calculationMethod);
-                preyTime.setAsrMethod(juristicMethod);
-                timings = preyTime.getDatePrayerTimes(year, month, day, latitude, longitude, timezone);
+                prayTime.setCalcMethod(calculationMethod);
+                prayTime.setAsrMethod(juristicMethod);
+                timings = prayTime.getDatePrayerTimes(year, month, day, latitude, longitude, timezone);
                 return timings;
             }
             catch (Exception ex)
@@ -1684,12 +1684,12 @@ namespace IslamicPrayerTimes
             {
                 if (item is selectAzaan)
                 {
-                    isWindowSa2Open = true;
+                    isSelectAzaanOpen = true;
                     item.Activate();
                 }
 
             }
-            if (isWindowSa2Open == false)
+            if (isSelectAzaanOpen == false)
             {
                 selectAzaan az = new selectAzaan();
                 az.OnSave += new selectAzaan.SaveDelegate(ab_OnSave);
@@ -1873,11 +1873,11 @@ namespace IslamicPrayerTimes
         {
             double latitude1 = ConvertDegreesToRadians(gb.Latitude);
             double latitude2 = ConvertDegreesToRadians(21.422414684377323);
-            // longitude1 is the Kaaba's longitude and latitude2 the Kaaba's latitude. longDiff is
-            // therefore target minus origin, as the bearing formula needs.
-            double longitude1 = ConvertDegreesToRadians(39.82598469411779);
-            double longitude2 = ConvertDegreesToRadians(gb.Longitude);
-            double longDiff = longitude1 - longitude2;
+            // Point 1 is the given place and point 2 the Kaaba, so longDiff is target minus
+            // origin, as the bearing formula needs.
+            double longitude1 = ConvertDegreesToRadians(gb.Longitude);
+            double longitude2 = ConvertDegreesToRadians(39.82598469411779);
+            double longDiff = longitude2 - longitude1;
             double bearingY = Math.Sin(longDiff) * Math.Cos(latitude2);
             double bearingX = Math.Cos(latitude1) * Math.Sin(latitude2)
             - Math.Sin(latitude1) * Math.Cos(latitude2) * Math.Cos(longDiff);

@@ -40,7 +40,7 @@ namespace IslamicPrayerTimes.ProjectClass
         /// </summary>        
         public List<Country> LoadCountries()
         {
-            List<Country> weatherStations = new List<Country>();
+            List<Country> countries = new List<Country>();
             try
             {
                 XmlDocument doc = new XmlDocument();
@@ -56,9 +56,9 @@ namespace IslamicPrayerTimes.ProjectClass
                 // node without a name attribute throws, and the whole call returns null.
                 foreach (XmlNode node in elemCountries)
                 {
-                    Country station = new Country();
-                    station.name = node.Attributes["name"].Value == null ? "" : node.Attributes["name"].Value;
-                    weatherStations.Add(station);
+                    Country country = new Country();
+                    country.name = node.Attributes["name"].Value == null ? "" : node.Attributes["name"].Value;
+                    countries.Add(country);
                 }
             }
             catch (Exception ex)
@@ -67,7 +67,7 @@ namespace IslamicPrayerTimes.ProjectClass
                 // null.
                 return null;
             }
-            return weatherStations;
+            return countries;
         }
 
         /////////////////////////////////////////////////////////////////////////
@@ -77,15 +77,15 @@ namespace IslamicPrayerTimes.ProjectClass
         /// </summary>        
         public List<City> LoadCitiesByCountryName(string countryName)
         {
-            List<City> weatherStations = new List<City>();
+            List<City> cities = new List<City>();
             try
             {
                 // countryName is put into the file name unchanged; one file per country.
-                string path_StationList = Connection.GetRootDirectory() + @"\MyConfigurations\country\" + countryName + ".xml";
+                string path_CityList = Connection.GetRootDirectory() + @"\MyConfigurations\country\" + countryName + ".xml";
 
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
-                doc.Load(path_StationList);
+                doc.Load(path_CityList);
 
                 XmlElement root = doc.DocumentElement;
 
@@ -199,15 +199,15 @@ namespace IslamicPrayerTimes.ProjectClass
                                 daylightsaving = 0;
                             }
                             
-                            City objStation = new City();
-                            objStation.name = cityname;
-                            objStation.state = state;
-                            objStation.latitude = latitude;
-                            objStation.longitude = longitude;
-                            objStation.timezone = timezone;
-                            objStation.daylightsaving = daylightsaving;
+                            City objCity = new City();
+                            objCity.name = cityname;
+                            objCity.state = state;
+                            objCity.latitude = latitude;
+                            objCity.longitude = longitude;
+                            objCity.timezone = timezone;
+                            objCity.daylightsaving = daylightsaving;
 
-                            weatherStations.Add(objStation);
+                            cities.Add(objCity);
                         }
 
                     }
@@ -217,7 +217,7 @@ namespace IslamicPrayerTimes.ProjectClass
             {
                 return null;
             }
-            return weatherStations;
+            return cities;
         }
 
 
