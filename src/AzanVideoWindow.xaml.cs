@@ -164,48 +164,13 @@ namespace IslamicPrayerTimes
         {
             // Close Azan closes the window only when at least one OnClose handler is attached;
             // otherwise the click does nothing.
-            if (ca != null)
+            if (OnClose != null)
             {
-                ca(null, null);
+                OnClose(null, null);
                 this.Close();
             }
         }
-        /// <summary>
-        /// Lock-free add and remove: the loop retries until ca was not changed between the read and
-        /// the swap, so concurrent subscribers don't overwrite each other.
-        /// </summary>
-        public  event CloseAzanDelegate OnClose
-        {
-            add
-            {
-                CloseAzanDelegate prevHandler;
-                CloseAzanDelegate newEventBehavior;
-                do
-                {
-                    prevHandler = this.ca;
-                    newEventBehavior = (CloseAzanDelegate)Delegate.Combine(prevHandler, value);
-                }
-                while (System.Threading.Interlocked.CompareExchange
-                    <CloseAzanDelegate>(
-                        ref this.ca, newEventBehavior, prevHandler)
-                    != prevHandler);
-            }
-            remove
-            {
-                CloseAzanDelegate prevHandler;
-                CloseAzanDelegate newEventBehavior;
-                do
-                {
-                    prevHandler = this.ca;
-                    newEventBehavior = (CloseAzanDelegate)Delegate.Remove(prevHandler, value);
-                }
-                while (System.Threading.Interlocked.CompareExchange
-                    <CloseAzanDelegate>(
-                        ref this.ca, newEventBehavior, prevHandler)
-                    != prevHandler);
-            }
-        }
-        private CloseAzanDelegate ca;
+        public event CloseAzanDelegate OnClose;
         public delegate void CloseAzanDelegate(object sender, EventArgs e);
 
         public delegate void FadeDelegate();
@@ -341,7 +306,7 @@ namespace IslamicPrayerTimes
             this.WindowStartupLocation = System.Windows.WindowStartupLocation.Manual;
             // Pins the window to the right edge with a 10 px gap: for the XAML width of 500, Left
             // = screen width − 510. Top is fixed at 150.
-            this.Left = SystemParameters.PrimaryScreenWidth - ((double)(this.GetValue(WidthProperty))) - 10;
+            this.Left = SystemParameters.PrimaryScreenWidth - this.Width - 10;
             this.Top = 150;
         }
 

@@ -230,8 +230,8 @@ namespace IslamicPrayerTimes
             try
             {
                 City curCity = (City)listBoxCities.SelectedItem;
-                double longitude = Convert.ToDouble(curCity.longitude);
-                double latitude = Convert.ToDouble(curCity.latitude);
+                double longitude = curCity.longitude;
+                double latitude = curCity.latitude;
 
                 PrayTime newPT = new PrayTime();
 
@@ -240,20 +240,16 @@ namespace IslamicPrayerTimes
                 int aday = 0;
                 double timezone = 0;
                 String[] prayerTimes;
-                String notification = "";
                 DateTime dt = System.DateTime.Now;
                 ayear = dt.Year;
                 amonth = dt.Month;
                 aday = dt.Day;
 
-                // The line that follows overwrites this value, so the system offset has no effect
-                // on the result.
-                timezone = TimeZone.CurrentTimeZone.GetUtcOffset(new DateTime(ayear, amonth, aday)).Hours + 1; // via .net
-                timezone = Convert.ToDouble(curCity.timezone);
+                timezone = curCity.timezone;
                 // Daylight saving is added as whole hours: a zone of 5 with a value of 1 gives 6.
                 if (curCity.daylightsaving != 0)
                 {
-                    timezone += Convert.ToInt32(curCity.daylightsaving);
+                    timezone += curCity.daylightsaving;
                 }
 
                 // Method 1 is hard-coded for both calls, so any calculation or juristic method
@@ -269,14 +265,6 @@ namespace IslamicPrayerTimes
                     longitude,
                     timezone);
 
-                notification =
-                                "Fajar " + prayerTimes[0] + "\n" +
-                                "Sun Rise " + prayerTimes[1] + "\n" +
-                                "Dhuhur " + prayerTimes[2] + "\n" +
-                                "Asr " + prayerTimes[3] + "\n" +
-                                "Sun Set " + prayerTimes[4] + "\n" +
-                                "Maghrib " + prayerTimes[5] + "\n" +
-                                "Isha " + prayerTimes[6];
                 return prayerTimes;
             }
             catch (Exception ex)

@@ -366,12 +366,6 @@ namespace IslamicPrayerTimes
                 contextMenu1.MenuItems.Add(menuItemExit);
 
                 ni.ContextMenu = contextMenu1;
-
-
-                List<MyConfigClass> UserConfigList;
-
-                UserConfigList = new ReadWriteXML().GetAll();
-            
             }
             catch (Exception ex)
             {
@@ -840,7 +834,7 @@ namespace IslamicPrayerTimes
         {
             try
             {
-                mediaElement1.Volume = (double)sliderVolume.Value / 10;
+                mediaElement1.Volume = sliderVolume.Value / 10;
             }
             catch (Exception ex)
             {
@@ -1068,9 +1062,6 @@ namespace IslamicPrayerTimes
                         // tst is the minutes since midnight. For example, at 14:30 it is 870.
                         int tst = DateTime.Now.Hour * 60 + DateTime.Now.Minute;
                         TimeSpan startTime = Convert.ToDateTime(kvp.Key) - DateTime.Now.AddMinutes(-tst);
-                        List<MyConfigClass> UserConfigList;
-
-                        UserConfigList = new ReadWriteXML().GetAll();
                         // t2 is always tst minutes, so at 14:30 the bar value is 870.
                         t2 = DateTime.Now - DateTime.Now.AddMinutes(-tst); 
                         progressBar1.Value = t2.TotalMinutes;
@@ -1321,7 +1312,7 @@ namespace IslamicPrayerTimes
             {
                 LoadXmlData();
                 string fileName = "";
-                mediaElement1.Volume = (double)sliderVolume.Value / 10;
+                mediaElement1.Volume = sliderVolume.Value / 10;
 
 
                 MyConfig = new ReadWriteXML().GetAll();
@@ -1416,9 +1407,7 @@ namespace IslamicPrayerTimes
                     }
                     catch (Exception ex)
                     {
-                        bool isCheckedF = false;
-                        isCheckedF = true;
-                        this.AzanVideoObj = new AzanVideoWindow(namaz, isRandomOn, fileName, isCheckedF);
+                        this.AzanVideoObj = new AzanVideoWindow(namaz, isRandomOn, fileName, true);
                         AzanVideoObj.OnClose += new AzanVideoWindow.CloseAzanDelegate(Selected_CloseAzan);
                         AzanVideoObj.Show();
                         AzanVideoObj.Focus();
@@ -1771,7 +1760,7 @@ namespace IslamicPrayerTimes
                 UserConfigList[0].enableIqama = (bool)chkBoxIqama.IsChecked;
                 // The combo text is "30 Min" or "60 Min", and the number before the space is
                 // stored. For example, "60 Min" gives 60.
-                UserConfigList[0].prayerTime = Convert.ToInt32 (comboBox1.Text.Split(new Char[] { ' ' }).ToArray()[0]);
+                UserConfigList[0].prayerTime = Convert.ToInt32 (comboBox1.Text.Split(new Char[] { ' ' })[0]);
                 UserConfigList[0].enablePopUpAlert = (bool)chkBoxPopUpAlert.IsChecked;
 
                 Cleared = new ReadWriteXML().ClearXML();
@@ -1911,7 +1900,7 @@ namespace IslamicPrayerTimes
 
                         if (UserConfigList.Count > 0)
                         {
-                            UserConfigList[0].qiblaLoc = txtboxLoc.Text.ToString();
+                            UserConfigList[0].qiblaLoc = txtboxLoc.Text;
                             UserConfigList[0].qiblaDeg = CalculateBearing(geolocation);
 
                             bool cleared = new ReadWriteXML().ClearXML();
@@ -2100,7 +2089,7 @@ namespace IslamicPrayerTimes
                 UserConfigList[0].checkBisImg = (bool)chkBoxBismillahImg.IsChecked;
                 UserConfigList[0].enableIqama = (bool)chkBoxIqama.IsChecked;
                 UserConfigList[0].enableDua = (bool)chkBoxDua.IsChecked;
-                UserConfigList[0].prayerTime = Convert.ToInt32(comboBox1.Text.Split(new Char[] { ' ' }).ToArray()[0]);
+                UserConfigList[0].prayerTime = Convert.ToInt32(comboBox1.Text.Split(new Char[] { ' ' })[0]);
                 UserConfigList[0].JuristicMethod = 0;
                 UserConfigList[0].CalculationMethod = 4;
                 bool Cleared = new ReadWriteXML().ClearXML();
